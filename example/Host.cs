@@ -79,10 +79,10 @@ public static class Host {
 	// OTHER's collider is its own or the first one below it, as an opponent's is.
 	static void trigger (string message, string name, string other) {
 		GameObject g = find (name), o = find (other);
-		Collider c = o == null ? null : Engine.objects.Select (x => x.GetComponent<Collider> ()).FirstOrDefault (x => x != null && under (x.transform, o.transform));
 		if (g == null || o == null) {
 			return;
 		}
+		Collider c = Engine.objects.Select (x => x.GetComponent<Collider> ()).FirstOrDefault (x => x != null && under (x.transform, o.transform));
 		if (c == null || !g.activeInHierarchy || !c.gameObject.activeInHierarchy) {
 			Console.WriteLine (name + " and " + other + " do not meet: one is hidden or has no collider");
 		} else {
