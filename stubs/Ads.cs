@@ -53,5 +53,5 @@ namespace UnityEngine.Advertisements {
 
 namespace GoogleMobileAds.Api {
 
-	public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+	public enum AdPosition { Top, Bottom }
 }

@@ -147,7 +147,7 @@ namespace UnityEngine {
 	public static class Random {
 		static readonly System.Random random = new System.Random ();
 
-		public static int Range (int min, int max) { return max <= min ? min : random.Next (min, max); }
+		public static int Range (int min, int max) { return random.Next (min, max); }
 	}
 
 	public static class Application {
