@@ -327,7 +327,7 @@ public class GameManagerF : MonoBehaviour {
 	public void GameOverShow () {
 
 
-		Invoke ("callAds", 0.15f);
+		callAds ();
 		hideMiniMap.SetActive (false);
 
 		// A tiny time scale is used rather than 0, so time still moves forward very slowly; RESUME
@@ -408,7 +408,7 @@ public class GameManagerF : MonoBehaviour {
 			});
 		}
 
-		Invoke ("callAds", 0.15f);
+		callAds ();
 
 		if (PlayerPrefs.GetInt ("SHOWONGUI") == 2 || PlayerPrefs.GetInt ("SHOWONGUI") ==3) {
 			print("check either it comes in the tournament mode before condition");

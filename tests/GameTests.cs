@@ -360,6 +360,7 @@ public class GameTests {
 		Assert.Equal (0.0001f, Time.timeScale);
 		Assert.Equal (100.0, PlayGamesPlatform.Instance.progress ["YOUR_ACHIEVEMENT_ID_3"]);
 		Assert.Equal (4000, PlayGamesPlatform.Instance.scores ["YOUR_LEADERBOARD_ID"]);
+		Assert.Contains ("interstitial shown", ads);
 	}
 
 	[Fact]
@@ -396,6 +397,7 @@ public class GameTests {
 		Assert.True (manager.gameOverPanel.activeSelf);
 		Assert.False (manager.hideMiniMap.activeSelf);
 		Assert.Equal (0.0001f, Time.timeScale);
+		Assert.Contains ("interstitial shown", ads);
 	}
 
 	[Fact]
