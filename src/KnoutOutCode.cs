@@ -83,7 +83,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 3) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					// The reduced count is saved to PlayerPrefs, so the next round checks the next
 					// lower threshold.
@@ -96,7 +96,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 4) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
@@ -105,7 +105,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 5) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
@@ -114,7 +114,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 6) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
@@ -123,7 +123,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 7) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
@@ -132,7 +132,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 8) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
@@ -141,7 +141,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 9) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
@@ -150,7 +150,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 10) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
@@ -159,7 +159,7 @@ public class KnoutOutCode : MonoBehaviour {
 				if(counter == 11) {
 					GameManagerF.instance.hideText.SetActive (true);
 					GameManagerF.instance.enemyeliminatedSound.GetComponent<AudioSource>().Play();
-					(c.transform.parent).transform.parent.gameObject.SetActive (false);
+					c.transform.parent.parent.gameObject.SetActive (false);
 					counter = 0;
 					PlayerPrefs.SetInt ("SETOPPONENTS", PlayerPrefs.GetInt ("SETOPPONENTS")-1);
 				}
