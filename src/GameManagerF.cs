@@ -200,8 +200,7 @@ public class GameManagerF : MonoBehaviour {
 		// With 5 to 9 opponents the player starts 10 units along x and 0.9 up from opponent 5, and
 		// faces its way, so opponents must hold at least six entries.
 		if (MainMenu.opponentforNextScene >= 5 && MainMenu.opponentforNextScene <= 9) {
-			Vector3 v = new Vector3 (opponents [5].transform.position.x + 10f, opponents [5].transform.position.y +0.9f, opponents [5].transform.position.z);
-			playerCar.transform.position = v;
+			playerCar.transform.position = new Vector3 (opponents [5].transform.position.x + 10f, opponents [5].transform.position.y +0.9f, opponents [5].transform.position.z);
 			playerCar.transform.rotation = opponents [5].transform.rotation;
 		}
 	}
