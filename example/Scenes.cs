@@ -83,7 +83,7 @@ public static class Scenes {
 			int level = i;
 			button ("LEVEL" + i, () => menu.levelSelect (level));
 		}
-		for (int i = 2; i <= 10; i++) {
+		for (int i = 2; i <= MainMenu.opponentstotal; i++) {
 			int number = i;
 			button ("OPPONENTS" + i, () => menu.opponentsSelect (number));
 		}
@@ -100,8 +100,8 @@ public static class Scenes {
 	static void race () {
 		GameObject manager = obj ("GameManager");
 		GameManagerF gm = manager.AddComponent<GameManagerF> ();
-		gm.opponents = new GameObject [10];
-		for (int i = 0; i < 10; i++) {
+		gm.opponents = new GameObject [MainMenu.opponentstotal];
+		for (int i = 0; i < MainMenu.opponentstotal; i++) {
 			GameObject car = gm.opponents [i] = obj ("Opponent" + i, false);
 			car.transform.position = new Vector3 (5f * i, 0f, 0f);
 			car.AddComponent<RCC_CarControllerV3> ().maxspeed = 200f;

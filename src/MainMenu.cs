@@ -54,7 +54,7 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public void opponentsSelect (int number) {
-		if (number >= 2 && number <= 10) {
+		if (number >= 2 && number <= opponentstotal) {
 			opponentforNextScene = number;
 		}
 	}
